@@ -334,7 +334,8 @@ namespace ScalperInstaller
                         // Busca o MetaEditor a partir do executável do MT5 detectado via origin.txt
                         if (!string.IsNullOrEmpty(target.ExePath))
                         {
-                            string exeDir = Path.GetDirectoryName(target.ExePath);
+                            // origin.txt may hold the install folder itself or the executable's path
+                            string exeDir = Directory.Exists(target.ExePath) ? target.ExePath : Path.GetDirectoryName(target.ExePath);
                             string editor = Path.Combine(exeDir, "metaeditor64.exe");
 
                             // The fallback paths are tried in order and the first existing one
