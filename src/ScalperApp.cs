@@ -58,14 +58,14 @@ namespace ScalperInstaller
 
         public ScalperApp()
         {
-            Title = "ScalperControl v1.2.8"; Width = 520; Height = 760; WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            Title = "ScalperControl " + APP_VERSION; Width = 520; Height = 760; WindowStartupLocation = WindowStartupLocation.CenterScreen;
             Background = _bg; Foreground = Brushes.White; ResizeMode = ResizeMode.NoResize; WindowStyle = WindowStyle.SingleBorderWindow;
 
             var mainGrid = new Grid();
             var panel = new StackPanel { Margin = new Thickness(45, 50, 45, 40) };
             var title = new TextBlock { Text = "ScalperControl", FontSize = 42, FontWeight = FontWeights.Bold, Foreground = _accent, HorizontalAlignment = HorizontalAlignment.Center };
             panel.Children.Add(title);
-            var subtitle = new TextBlock { Text = "Instalação Profissional v1.2.8", FontSize = 16, Foreground = _slate400, HorizontalAlignment = HorizontalAlignment.Center, Margin = new Thickness(0, 5, 0, 45) };
+            var subtitle = new TextBlock { Text = "Instalação Profissional " + APP_VERSION, FontSize = 16, Foreground = _slate400, HorizontalAlignment = HorizontalAlignment.Center, Margin = new Thickness(0, 5, 0, 45) };
             panel.Children.Add(subtitle);
             
             panel.Children.Add(CreateLabel("CHAVE DE LICENÇA:"));
