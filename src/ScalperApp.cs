@@ -456,7 +456,7 @@ namespace ScalperInstaller
                     Margin = new Thickness(0,0,0,8)
                 });
                 var compileInfo = new Border {
-                    Background = new SolidColorBrush(Color.FromRgb(30, 41, 59)),
+                    Background = _slate800,
                     CornerRadius = new CornerRadius(6),
                     Padding = new Thickness(15, 10, 15, 10),
                     Margin = new Thickness(0, 0, 0, 12)
