@@ -493,14 +493,13 @@ namespace ScalperInstaller
             // The address shown and copied is exactly API_BASE, the same value GetMq5 puts into
             // the add-on source. The two must stay equal for the terminal's allowed-URL list to
             // match.
-            string url = API_BASE;
-            urlPanel.Children.Add(new TextBlock { Text = url, Foreground = new SolidColorBrush(Color.FromRgb(56, 189, 248)), VerticalAlignment = VerticalAlignment.Center });
+            urlPanel.Children.Add(new TextBlock { Text = API_BASE, Foreground = new SolidColorBrush(Color.FromRgb(56, 189, 248)), VerticalAlignment = VerticalAlignment.Center });
             var copyBtn = new Button { Content = "COPIAR", Background = new SolidColorBrush(Color.FromRgb(51, 65, 85)), Foreground = Brushes.White, Padding = new Thickness(10, 5, 10, 5) };
             copyBtn.Click += (s, e) => {
                 try {
                     // Clipboard.SetText can throw when another process holds the clipboard. The
                     // failure is ignored and the label stays "COPIAR", so the user can try again.
-                    System.Windows.Clipboard.SetText(url);
+                    System.Windows.Clipboard.SetText(API_BASE);
                     copyBtn.Content = "COPIADO!";
                 } catch {}
             };
